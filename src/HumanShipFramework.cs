@@ -39,7 +39,7 @@ namespace HumanInvasion_Particles
         public Rectangle DrawingSourceRectangle;
         public float DrawingRotation;
         public Vector2 DrawingOrigin;
-        public Microsoft.Xna.Framework.Graphics.Color DrawingColor;
+        public Color DrawingColor;
         
         //Just general iteration counters
         int ObjectCounter;  // For the iteration of the list
@@ -62,7 +62,7 @@ namespace HumanInvasion_Particles
             HumanShipList = new HumanShip[HumanShipListSize];
             ActiveHumanShips = 0;
 
-            DrawingColor = Microsoft.Xna.Framework.Graphics.Color.White;
+            DrawingColor = Color.White;
             DrawingDestinationRectangle = new Rectangle();
             DrawingOrigin = new Vector2();
             DrawingSourceRectangle = new Rectangle();            

@@ -1,0 +1,158 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace HumanInvasion_Particles.Tests
+{
+    /// <summary>
+    /// Game1 run as the program runs it (its own Initialize, LoadContent, Update and Draw), with a
+    /// test script on a thread of its own. The script sees the game between two frames and lets it
+    /// run one frame at a time; keys reach the game's window, and so the pad stand-in, by xdotool.
+    /// </summary>
+    public class PlayedGame : Game1
+    {
+        readonly SemaphoreSlim GameTurn = new SemaphoreSlim(0);
+        readonly SemaphoreSlim ScriptTurn = new SemaphoreSlim(0);
+        readonly Action<PlayedGame> Script;
+        Thread ScriptThread;
+        Exception Failure;
+        bool ScriptDone;
+        bool Stopped;
+
+        PlayedGame(Action<PlayedGame> script)
+        {
+            this.Script = script;
+            this.IsFixedTimeStep = false;
+        }
+
+        public static void Run(Action<PlayedGame> script)
+        {
+            using (var game = new PlayedGame(script))
+            {
+                game.Run();
+                game.Stopped = true;
+                game.ScriptTurn.Release();
+                game.ScriptThread.Join();
+                if (game.Failure != null)
+                {
+                    ExceptionDispatchInfo.Capture(game.Failure).Throw();
+                }
+            }
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)typeof(Game1).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
+        }
+
+        protected override void Update(GameTime gameTime)
+        {
+            if (this.ScriptThread == null)
+            {
+                this.ScriptThread = new Thread(this.RunScript);
+                this.ScriptThread.Start();
+            }
+            this.ScriptTurn.Release();
+            this.GameTurn.Wait();
+            if (this.ScriptDone)
+            {
+                this.Exit();
+                return;
+            }
+            base.Update(gameTime);
+        }
+
+        void RunScript()
+        {
+            try
+            {
+                this.ScriptTurn.Wait();
+                this.Script(this);
+            }
+            catch (Exception e)
+            {
+                this.Failure = e;
+            }
+            finally
+            {
+                this.ScriptDone = true;
+                this.GameTurn.Release();
+            }
+        }
+
+        /// <summary>
+        /// Runs the game for the given number of frames; false once the game has stopped by itself.
+        /// </summary>
+        public bool Frames(int count)
+        {
+            for (int i = 0; i < count && !this.Stopped; i++)
+            {
+                this.GameTurn.Release();
+                Assert.True(this.ScriptTurn.Wait(TimeSpan.FromSeconds(30)), "the game did not finish a frame");
+            }
+            return !this.Stopped;
+        }
+
+        /// <summary>
+        /// Runs frames until the condition holds, failing after maxFrames.
+        /// </summary>
+        public void FramesUntil(Func<bool> condition, string what, int maxFrames = 600)
+        {
+            for (int i = 0; !condition(); i++)
+            {
+                Assert.True(i < maxFrames && this.Frames(1), "no " + what + " after " + maxFrames + " frames");
+            }
+        }
+
+        /// <summary>
+        /// Holds a key in the game's window until the condition holds, then lets it go and waits until
+        /// the pad is at rest again.
+        /// </summary>
+        public void Press(string key, Func<bool> condition, string what)
+        {
+            Xdotool("keydown " + key);
+            try
+            {
+                this.FramesUntil(condition, what);
+            }
+            finally
+            {
+                Xdotool("keyup " + key);
+            }
+            this.FramesUntil(PadAtRest, "release of " + key);
+        }
+
+        public void Hold(string key, int frames)
+        {
+            Xdotool("keydown " + key);
+            try
+            {
+                this.Frames(frames);
+            }
+            finally
+            {
+                Xdotool("keyup " + key);
+            }
+        }
+
+        static bool PadAtRest()
+        {
+            GamePadState state = GamePad.GetState(PlayerIndex.One);
+            return state.Buttons == new GamePadButtons() && state.DPad == new GamePadDPad() &&
+                state.ThumbSticks == new GamePadThumbSticks() && state.Triggers == new GamePadTriggers();
+        }
+
+        public static string Xdotool(string arguments)
+        {
+            var process = Process.Start(new ProcessStartInfo("xdotool", arguments) { RedirectStandardOutput = true });
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+    }
+}
