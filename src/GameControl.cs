@@ -490,6 +490,7 @@ namespace HumanInvasion_Particles
                                     this.CurrentReality.GameController.ArrowActive = true;
                                     this.CurrentReality.GameController.CurrentArrowSelection = 0;
                                     this.CurrentReality.GameController.CurrentMenu = Menus.PAUSE;
+                                    this.CurrentReality.GameController.UpdateArrowRectangle();
                                 }
                                 else if (this.CurrentGamePadState.IsButtonDown(Buttons.A) || this.CurrentGamePadState.IsButtonDown(Buttons.Start))
                                 {

@@ -420,6 +420,7 @@ namespace HumanInvasion_Particles
                 CurrentReality.GameController.CurrentArrowSelection = 0;
                 CurrentReality.GameController.CurrentMenu =
                     GameControl.Menus.PAUSE;
+                CurrentReality.GameController.UpdateArrowRectangle();
             }
         }
 

@@ -1,8 +1,8 @@
 // Stand-in for the Xbox 360 pad, which these machines do not have. Loaded by the .NET runtime as a
 // startup hook (DOTNET_STARTUP_HOOKS), it waits until MonoGame has started SDL, then plugs in a
 // virtual SDL game controller, so that MonoGame's own GamePad.GetState and SetVibration reach it.
-// Its buttons, sticks and right trigger follow keys held in the game window (see README.md), F12
-// unplugs and plugs it again, and each rumble it is asked for is printed.
+// Its buttons, sticks and right trigger follow keys held in the game window (see README.md), it is
+// unplugged while F12 is held, and each rumble it is asked for is printed.
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -61,7 +61,6 @@ internal static class StartupHook
     static readonly RumbleCallback OnRumble = PrintRumble;
     static readonly IntPtr Name = Marshal.StringToHGlobalAnsi(PadName);
     static int InstanceId = -1;
-    static bool Unplugged;
 
     public static void Initialize()
     {
@@ -69,8 +68,8 @@ internal static class StartupHook
     }
 
     /// <summary>
-    /// Plugs the pad in whenever SDL is running without it (at the start, and again after the
-    /// game restarted SDL), and unplugs or plugs it on each press of F12.
+    /// Keeps the pad plugged in while SDL runs (from the start, and again after the game restarted
+    /// SDL), except while F12 is held.
     /// </summary>
     static void Plug()
     {
@@ -79,7 +78,6 @@ internal static class StartupHook
         {
             Thread.Sleep(10);
         }
-        bool unplugKeyDown = false;
         while (true)
         {
             Thread.Sleep(5);
@@ -88,18 +86,13 @@ internal static class StartupHook
                 continue;
             }
             int deviceIndex = FindPad();
-            bool keyDown = Marshal.ReadByte(SDL_GetKeyboardState(IntPtr.Zero), UnplugKey) != 0;
-            if (keyDown && !unplugKeyDown)
+            bool unplugged = Marshal.ReadByte(SDL_GetKeyboardState(IntPtr.Zero), UnplugKey) != 0;
+            if (unplugged && deviceIndex >= 0)
             {
-                Unplugged = deviceIndex >= 0;
-                if (Unplugged)
-                {
-                    SDL_JoystickDetachVirtual(deviceIndex);
-                    Console.WriteLine("Virtual pad: unplugged");
-                }
+                SDL_JoystickDetachVirtual(deviceIndex);
+                Console.WriteLine("Virtual pad: unplugged");
             }
-            unplugKeyDown = keyDown;
-            if (deviceIndex < 0 && !Unplugged)
+            else if (!unplugged && deviceIndex < 0)
             {
                 Attach();
             }

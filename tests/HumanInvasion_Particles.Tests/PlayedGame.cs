@@ -4,6 +4,8 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -43,6 +45,31 @@ namespace HumanInvasion_Particles.Tests
                     ExceptionDispatchInfo.Capture(game.Failure).Throw();
                 }
             }
+        }
+
+        internal GameControl Controller
+        {
+            get { return this.Get<GameControl>("GameController"); }
+        }
+
+        internal Reality World
+        {
+            get { return this.Get<Reality>("CurrentReality"); }
+        }
+
+        /// <summary>
+        /// Lets the next game of the same process start: MonoGame closes OpenAL when a game is
+        /// disposed and would not open it again, so it is left open, and the game's GL context,
+        /// which ended with SDL, is not deleted a second time by the next game.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            FieldInfo soundState = typeof(SoundEffect).GetField("_systemState", BindingFlags.Static | BindingFlags.NonPublic);
+            object state = soundState.GetValue(null);
+            soundState.SetValue(null, Enum.ToObject(soundState.FieldType, 0));
+            base.Dispose(disposing);
+            soundState.SetValue(null, state);
+            ((System.Collections.IList)typeof(GraphicsDevice).GetField("_disposeContexts", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         }
 
         public T Get<T>(string field)
@@ -111,7 +138,7 @@ namespace HumanInvasion_Particles.Tests
 
         /// <summary>
         /// Holds a key in the game's window until the condition holds, then lets it go and waits until
-        /// the pad is at rest again.
+        /// the key is up and the pad at rest again (or the game has stopped).
         /// </summary>
         public void Press(string key, Func<bool> condition, string what)
         {
@@ -124,7 +151,10 @@ namespace HumanInvasion_Particles.Tests
             {
                 Xdotool("keyup " + key);
             }
-            this.FramesUntil(PadAtRest, "release of " + key);
+            for (int i = 0; !(PadAtRest() && Keyboard.GetState().GetPressedKeyCount() == 0) && this.Frames(1); i++)
+            {
+                Assert.True(i < 600, "no release of " + key);
+            }
         }
 
         public void Hold(string key, int frames)
@@ -138,6 +168,28 @@ namespace HumanInvasion_Particles.Tests
             {
                 Xdotool("keyup " + key);
             }
+        }
+
+        /// <summary>
+        /// Skips the rest of the logo and claims the pad with Start: the main menu shows.
+        /// </summary>
+        internal GameControl ClaimPad()
+        {
+            this.Controller.TimeCounter = GameControl.LogoTime;
+            this.Frames(1);
+            this.Press("Return", () => this.Controller.HasGamePad, "claimed pad");
+            return this.Controller;
+        }
+
+        /// <summary>
+        /// Claims the pad and starts a game from the instructions screen.
+        /// </summary>
+        internal GameControl StartPlay()
+        {
+            this.ClaimPad();
+            this.Press("space", () => this.Controller.CurrentMenu == GameControl.Menus.INSTRUCTIONS, "instructions");
+            this.Press("space", () => this.Controller.GameMode, "game");
+            return this.Controller;
         }
 
         static bool PadAtRest()
