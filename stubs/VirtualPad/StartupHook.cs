@@ -5,7 +5,6 @@
 // unplugged while F12 is held, and each rumble it is asked for is printed.
 using System;
 using System.Runtime.InteropServices;
-using System.Text;
 using System.Threading;
 
 internal static class StartupHook
@@ -18,6 +17,7 @@ internal static class StartupHook
 
     // Scancodes of the keys the pad follows, per SDL button (A, B, X, Y, Back, Guide, Start, left
     // stick, right stick, left shoulder, right shoulder, D-pad up, down, left, right); 0 is none.
+    // With all 15 buttons and 6 axes in its masks, SDL maps the pad as a game controller itself.
     static readonly int[] ButtonKeys = { 44, 41, 0, 0, 42, 0, 40, 0, 0, 0, 0, 82, 81, 0, 0 };
     // Scancodes that push each stick axis (left X, left Y, right X, right Y) to its minimum and
     // to its maximum: A/D, W/S, J/L, I/K.
@@ -33,12 +33,6 @@ internal static class StartupHook
         public IntPtr Name, UserData, Update, SetPlayerIndex, Rumble, RumbleTriggers, SetLed, SendEffect;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    struct JoystickGuid
-    {
-        public ulong Low, High;
-    }
-
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
     delegate void UpdateCallback(IntPtr userData);
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
@@ -50,12 +44,10 @@ internal static class StartupHook
     [DllImport(SdlLibrary)] static extern int SDL_NumJoysticks();
     [DllImport(SdlLibrary)] static extern int SDL_JoystickGetDeviceInstanceID(int deviceIndex);
     [DllImport(SdlLibrary)] static extern IntPtr SDL_JoystickFromInstanceID(int instanceId);
-    [DllImport(SdlLibrary)] static extern JoystickGuid SDL_JoystickGetDeviceGUID(int deviceIndex);
-    [DllImport(SdlLibrary)] static extern void SDL_JoystickGetGUIDString(JoystickGuid guid, byte[] text, int size);
-    [DllImport(SdlLibrary)] static extern int SDL_GameControllerAddMapping(string mapping);
     [DllImport(SdlLibrary)] static extern int SDL_JoystickSetVirtualAxis(IntPtr joystick, int axis, short value);
     [DllImport(SdlLibrary)] static extern int SDL_JoystickSetVirtualButton(IntPtr joystick, int button, byte value);
     [DllImport(SdlLibrary)] static extern IntPtr SDL_GetKeyboardState(IntPtr numKeys);
+    [DllImport(SdlLibrary)] static extern IntPtr SDL_GetKeyboardFocus();
 
     static readonly UpdateCallback OnUpdate = FollowKeys;
     static readonly RumbleCallback OnRumble = PrintRumble;
@@ -68,8 +60,8 @@ internal static class StartupHook
     }
 
     /// <summary>
-    /// Keeps the pad plugged in while SDL runs (from the start, and again after the game restarted
-    /// SDL), except while F12 is held.
+    /// Keeps the pad plugged in while the game's window is up (from the start, and again after the
+    /// game restarted SDL), except while F12 is held.
     /// </summary>
     static void Plug()
     {
@@ -81,7 +73,10 @@ internal static class StartupHook
         while (true)
         {
             Thread.Sleep(5);
-            if (SDL_WasInit(SdlInitJoystick | SdlInitGameController) != (SdlInitJoystick | SdlInitGameController))
+            // Only while the game's window has the keys: it is gone before the game stops SDL, and
+            // a pad plugged into an SDL that is stopping would never be announced to the next game.
+            if (SDL_WasInit(SdlInitJoystick | SdlInitGameController) != (SdlInitJoystick | SdlInitGameController) ||
+                SDL_GetKeyboardFocus() == IntPtr.Zero)
             {
                 continue;
             }
@@ -119,6 +114,8 @@ internal static class StartupHook
             Type = JoystickTypeGameController,
             Axes = 6,
             Buttons = 15,
+            ButtonMask = 0x7fff,
+            AxisMask = 0x3f,
             Name = Name,
             Update = Marshal.GetFunctionPointerForDelegate(OnUpdate),
             Rumble = Marshal.GetFunctionPointerForDelegate(OnRumble),
@@ -128,12 +125,6 @@ internal static class StartupHook
         {
             return;
         }
-        var guid = new byte[33];
-        SDL_JoystickGetGUIDString(SDL_JoystickGetDeviceGUID(deviceIndex), guid, guid.Length);
-        SDL_GameControllerAddMapping(Encoding.ASCII.GetString(guid, 0, Array.IndexOf(guid, (byte)0)) + "," + PadName +
-            ",a:b0,b:b1,x:b2,y:b3,back:b4,guide:b5,start:b6,leftstick:b7,rightstick:b8,leftshoulder:b9," +
-            "rightshoulder:b10,dpup:b11,dpdown:b12,dpleft:b13,dpright:b14,leftx:a0,lefty:a1,rightx:a2," +
-            "righty:a3,lefttrigger:a4,righttrigger:a5,");
         InstanceId = SDL_JoystickGetDeviceInstanceID(deviceIndex);
         Console.WriteLine("Virtual pad: plugged in");
     }

@@ -52,7 +52,7 @@ namespace HumanInvasion_Particles.Tests
             PlayedGame.Run(game =>
             {
                 GameControl controller = game.StartPlay();
-                PlayedGame.Xdotool("keydown F12");
+                game.KeyDown("F12");
                 try
                 {
                     game.FramesUntil(() => !controller.HasGamePad, "lost pad");
@@ -61,7 +61,7 @@ namespace HumanInvasion_Particles.Tests
                 }
                 finally
                 {
-                    PlayedGame.Xdotool("keyup F12");
+                    game.LetGo("F12");
                 }
                 game.FramesUntil(() => GamePad.GetState(PlayerIndex.One).IsConnected, "pad plugged in again");
                 game.Press("Return", () => controller.HasGamePad, "claimed pad");

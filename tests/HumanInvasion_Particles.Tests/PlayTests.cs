@@ -15,7 +15,7 @@ namespace HumanInvasion_Particles.Tests
                 game.StartPlay();
                 UserControlledPlasmaGun gun = game.World.UserPlasmaGun;
                 Assert.Equal(MathHelper.PiOver2, gun.CurrentRealAngle);
-                PlayedGame.Xdotool("keydown j");
+                game.KeyDown("j");
                 try
                 {
                     game.FramesUntil(() => gun.CurrentRealAngle > MathHelper.PiOver2, "turn");
@@ -28,7 +28,7 @@ namespace HumanInvasion_Particles.Tests
                 }
                 finally
                 {
-                    PlayedGame.Xdotool("keyup j");
+                    game.LetGo("j");
                 }
                 game.Press("l", () => gun.CurrentRealAngle < UserControlledPlasmaGun.MaxAngle - 0.1f, "turn back");
             });
@@ -41,7 +41,7 @@ namespace HumanInvasion_Particles.Tests
             {
                 game.StartPlay();
                 UserControlledPlasmaGun gun = game.World.UserPlasmaGun;
-                PlayedGame.Xdotool("keydown f");
+                game.KeyDown("f");
                 try
                 {
                     game.FramesUntil(() => gun.IsCharging, "charge");
@@ -52,7 +52,7 @@ namespace HumanInvasion_Particles.Tests
                 }
                 finally
                 {
-                    PlayedGame.Xdotool("keyup f");
+                    game.LetGo("f");
                 }
                 game.FramesUntil(() => !gun.IsCharging, "shot");
                 Assert.Equal(1, game.World.PlasmaBalls.ActivePlasmaBalls);

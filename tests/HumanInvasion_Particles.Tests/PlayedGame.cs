@@ -84,8 +84,11 @@ namespace HumanInvasion_Particles.Tests
                 this.ScriptThread = new Thread(this.RunScript);
                 this.ScriptThread.Start();
             }
-            this.ScriptTurn.Release();
-            this.GameTurn.Wait();
+            if (!this.ScriptDone)
+            {
+                this.ScriptTurn.Release();
+                this.GameTurn.Wait();
+            }
             if (this.ScriptDone)
             {
                 this.Exit();
@@ -137,36 +140,49 @@ namespace HumanInvasion_Particles.Tests
         }
 
         /// <summary>
-        /// Holds a key in the game's window until the condition holds, then lets it go and waits until
-        /// the key is up and the pad at rest again (or the game has stopped).
+        /// Holds a key in the game's window until the condition holds, then lets it go.
         /// </summary>
         public void Press(string key, Func<bool> condition, string what)
         {
-            Xdotool("keydown " + key);
+            this.KeyDown(key);
             try
             {
                 this.FramesUntil(condition, what);
             }
             finally
             {
-                Xdotool("keyup " + key);
-            }
-            for (int i = 0; !(PadAtRest() && Keyboard.GetState().GetPressedKeyCount() == 0) && this.Frames(1); i++)
-            {
-                Assert.True(i < 600, "no release of " + key);
+                this.LetGo(key);
             }
         }
 
         public void Hold(string key, int frames)
         {
-            Xdotool("keydown " + key);
+            this.KeyDown(key);
             try
             {
                 this.Frames(frames);
             }
             finally
             {
-                Xdotool("keyup " + key);
+                this.LetGo(key);
+            }
+        }
+
+        public void KeyDown(string key)
+        {
+            Xdotool("keydown " + key);
+        }
+
+        /// <summary>
+        /// Lets a key go and runs frames until the game has seen it up and the pad at rest (or the
+        /// game has stopped).
+        /// </summary>
+        public void LetGo(string key)
+        {
+            Xdotool("keyup " + key);
+            for (int i = 0; !(PadAtRest() && Keyboard.GetState().GetPressedKeyCount() == 0) && this.Frames(1); i++)
+            {
+                Assert.True(i < 600, "no release of " + key);
             }
         }
 
@@ -176,7 +192,7 @@ namespace HumanInvasion_Particles.Tests
         internal GameControl ClaimPad()
         {
             this.Controller.TimeCounter = GameControl.LogoTime;
-            this.Frames(1);
+            this.FramesUntil(() => GamePad.GetState(PlayerIndex.One).IsConnected, "pad plugged in");
             this.Press("Return", () => this.Controller.HasGamePad, "claimed pad");
             return this.Controller;
         }
