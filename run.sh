@@ -5,9 +5,9 @@
 set -e
 cd "$(dirname "$0")"
 export DISPLAY=${DISPLAY:-:99}
-if [ ! -e "/tmp/.X11-unix/X${DISPLAY#:}" ]; then
+if ! xdotool getdisplaygeometry >/dev/null 2>&1; then
     Xvfb "$DISPLAY" -screen 0 960x720x24 -nolisten tcp >/dev/null 2>&1 &
-    sleep 2
+    for i in $(seq 50); do xdotool getdisplaygeometry >/dev/null 2>&1 && break; sleep 0.1; done
 fi
 pgrep -x matchbox-window >/dev/null || { matchbox-window-manager -use_titlebar no >/dev/null 2>&1 & sleep 1; }
 mkdir -p obj
