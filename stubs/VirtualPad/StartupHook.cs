@@ -17,7 +17,6 @@ internal static class StartupHook
 
     // Scancodes of the keys the pad follows, per SDL button (A, B, X, Y, Back, Guide, Start, left
     // stick, right stick, left shoulder, right shoulder, D-pad up, down, left, right); 0 is none.
-    // With all 15 buttons and 6 axes in its masks, SDL maps the pad as a game controller itself.
     static readonly int[] ButtonKeys = { 44, 41, 0, 0, 42, 0, 40, 0, 0, 0, 0, 82, 81, 0, 0 };
     // Scancodes that push each stick axis (left X, left Y, right X, right Y) to its minimum and
     // to its maximum: A/D, W/S, J/L, I/K.
@@ -114,6 +113,7 @@ internal static class StartupHook
             Type = JoystickTypeGameController,
             Axes = 6,
             Buttons = 15,
+            // With all its buttons and axes in the masks, SDL maps the pad as a game controller.
             ButtonMask = 0x7fff,
             AxisMask = 0x3f,
             Name = Name,

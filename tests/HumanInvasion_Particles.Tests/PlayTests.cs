@@ -100,6 +100,7 @@ namespace HumanInvasion_Particles.Tests
                 game.Frames(1);
 
                 Assert.Equal(UserControlledPlasmaGun.MaxHealth - Reality.BulletType1Damage, gun.Health);
+                Assert.Equal(97, gun.HealthRectangle.Width);
                 Assert.Equal(0, world.HumanShips.ActiveHumanShips);
                 Assert.Equal(0, world.Rockets.ActiveRockets);
                 Assert.True(world.Fires.ActiveFires > 0);
