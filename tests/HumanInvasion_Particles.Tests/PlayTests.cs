@@ -100,12 +100,13 @@ namespace HumanInvasion_Particles.Tests
                 game.Frames(1);
 
                 Assert.Equal(UserControlledPlasmaGun.MaxHealth - Reality.BulletType1Damage, gun.Health);
-                Assert.Equal(97, gun.HealthRectangle.Width);
                 Assert.Equal(0, world.HumanShips.ActiveHumanShips);
                 Assert.Equal(0, world.Rockets.ActiveRockets);
                 Assert.True(world.Fires.ActiveFires > 0);
                 Assert.True(world.ShockWaves.ActiveShockWaves > 0);
                 Assert.Equal(100 - Reality.PlasmaBallImpactDiameterDecrease, world.PlasmaBalls.PlasmaBallList[0].CurrentDiameter);
+                game.Frames(1);
+                Assert.Equal(97, gun.HealthRectangle.Width);
             });
         }
     }
