@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -52,17 +51,12 @@ namespace HumanInvasion_Particles.Tests
             PlayedGame.Run(game =>
             {
                 GameControl controller = game.StartPlay();
-                game.KeyDown("F12");
-                try
+                game.Holding("F12", () =>
                 {
                     game.FramesUntil(() => !controller.HasGamePad, "lost pad");
                     AssertArrowBesideResume(controller);
                     Assert.False(controller.GameMode);
-                }
-                finally
-                {
-                    game.LetGo("F12");
-                }
+                });
                 game.FramesUntil(() => GamePad.GetState(PlayerIndex.One).IsConnected, "pad plugged in again");
                 game.Press("Return", () => controller.HasGamePad, "claimed pad");
                 AssertArrowBesideResume(controller);
@@ -124,15 +118,7 @@ namespace HumanInvasion_Particles.Tests
                 GameControl controller = game.StartPlay();
                 EndWave(game, 5);
                 Assert.Equal(GameControl.Menus.TRIALCOMPLETE, controller.CurrentMenu);
-                Guide.IsTrialMode = false;
-                try
-                {
-                    game.Frames(1);
-                }
-                finally
-                {
-                    Guide.IsTrialMode = true;
-                }
+                PlayedGame.AsFullVersion(() => game.Frames(1));
                 AssertArrowBesideResume(controller);
             });
         }
@@ -143,15 +129,7 @@ namespace HumanInvasion_Particles.Tests
             PlayedGame.Run(game =>
             {
                 GameControl controller = game.StartPlay();
-                Guide.IsTrialMode = false;
-                try
-                {
-                    EndWave(game, 10);
-                }
-                finally
-                {
-                    Guide.IsTrialMode = true;
-                }
+                PlayedGame.AsFullVersion(() => EndWave(game, 10));
                 Assert.Equal(GameControl.Menus.GAMECOMPLETE, controller.CurrentMenu);
                 Assert.False(controller.GameMode);
                 game.Press("space", () => controller.CurrentMenu == GameControl.Menus.MAINMENU, "main menu");

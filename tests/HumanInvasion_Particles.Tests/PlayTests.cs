@@ -15,8 +15,7 @@ namespace HumanInvasion_Particles.Tests
                 game.StartPlay();
                 UserControlledPlasmaGun gun = game.World.UserPlasmaGun;
                 Assert.Equal(MathHelper.PiOver2, gun.CurrentRealAngle);
-                game.KeyDown("j");
-                try
+                game.Holding("j", () =>
                 {
                     game.FramesUntil(() => gun.CurrentRealAngle > MathHelper.PiOver2, "turn");
                     float before = gun.CurrentRealAngle;
@@ -25,11 +24,7 @@ namespace HumanInvasion_Particles.Tests
                     game.FramesUntil(() => gun.CurrentRealAngle == UserControlledPlasmaGun.MaxAngle, "stop at pi", 100);
                     game.Frames(3);
                     Assert.Equal(UserControlledPlasmaGun.MaxAngle, gun.CurrentRealAngle);
-                }
-                finally
-                {
-                    game.LetGo("j");
-                }
+                });
                 game.Press("l", () => gun.CurrentRealAngle < UserControlledPlasmaGun.MaxAngle - 0.1f, "turn back");
             });
         }
@@ -41,19 +36,14 @@ namespace HumanInvasion_Particles.Tests
             {
                 game.StartPlay();
                 UserControlledPlasmaGun gun = game.World.UserPlasmaGun;
-                game.KeyDown("f");
-                try
+                game.Holding("f", () =>
                 {
                     game.FramesUntil(() => gun.IsCharging, "charge");
                     Assert.Equal(gun.MinPlasmaBallDiameter + gun.DeltaPlasmaBallDiameter, gun.CurrentPlasmaBallDiameter, 3);
                     game.Frames(30);
                     Assert.Equal(gun.MinPlasmaBallDiameter + 31 * gun.DeltaPlasmaBallDiameter, gun.CurrentPlasmaBallDiameter, 2);
                     Assert.Equal(0, game.World.PlasmaBalls.ActivePlasmaBalls);
-                }
-                finally
-                {
-                    game.LetGo("f");
-                }
+                });
                 game.FramesUntil(() => !gun.IsCharging, "shot");
                 Assert.Equal(1, game.World.PlasmaBalls.ActivePlasmaBalls);
                 Assert.Equal(UserControlledPlasmaGun.MaxPlasmaEnergy - (int)gun.CurrentPlasmaBallDiameter, gun.PlasmaEnergy);

@@ -5,6 +5,7 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -144,23 +145,23 @@ namespace HumanInvasion_Particles.Tests
         /// </summary>
         public void Press(string key, Func<bool> condition, string what)
         {
-            this.KeyDown(key);
-            try
-            {
-                this.FramesUntil(condition, what);
-            }
-            finally
-            {
-                this.LetGo(key);
-            }
+            this.Holding(key, () => this.FramesUntil(condition, what));
         }
 
         public void Hold(string key, int frames)
         {
-            this.KeyDown(key);
+            this.Holding(key, () => this.Frames(frames));
+        }
+
+        /// <summary>
+        /// Holds a key in the game's window while the action runs, then lets it go.
+        /// </summary>
+        public void Holding(string key, Action whileHeld)
+        {
+            Xdotool("keydown " + key);
             try
             {
-                this.Frames(frames);
+                whileHeld();
             }
             finally
             {
@@ -168,16 +169,27 @@ namespace HumanInvasion_Particles.Tests
             }
         }
 
-        public void KeyDown(string key)
+        /// <summary>
+        /// Runs the action with the game bought (not a trial), as only a test may make it.
+        /// </summary>
+        public static void AsFullVersion(Action action)
         {
-            Xdotool("keydown " + key);
+            Guide.IsTrialMode = false;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Guide.IsTrialMode = true;
+            }
         }
 
         /// <summary>
         /// Lets a key go and runs frames until the game has seen it up and the pad at rest (or the
         /// game has stopped).
         /// </summary>
-        public void LetGo(string key)
+        void LetGo(string key)
         {
             Xdotool("keyup " + key);
             for (int i = 0; !(PadAtRest() && Keyboard.GetState().GetPressedKeyCount() == 0) && this.Frames(1); i++)

@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 
 namespace HumanInvasion_Particles.Tests
@@ -75,8 +74,7 @@ namespace HumanInvasion_Particles.Tests
                 Assert.Equal(GameControl.Menus.TRIALCOMPLETE, world.GameController.CurrentMenu);
                 Assert.False(world.GameController.GameMode);
 
-                Guide.IsTrialMode = false;
-                try
+                PlayedGame.AsFullVersion(() =>
                 {
                     EndOfWave(world, 5);
                     Assert.Equal(6, world.WaveManager.CurrentWave);
@@ -86,11 +84,7 @@ namespace HumanInvasion_Particles.Tests
                     world.GameController.CurrentMenu = GameControl.Menus.PAUSE;
                     EndOfWave(world, 10);
                     Assert.NotEqual(GameControl.Menus.GAMECOMPLETE, world.GameController.CurrentMenu);
-                }
-                finally
-                {
-                    Guide.IsTrialMode = true;
-                }
+                });
             });
         }
 
@@ -100,28 +94,18 @@ namespace HumanInvasion_Particles.Tests
             PlayedGame.Run(game =>
             {
                 GameControl controller = game.ClaimPad();
-                game.KeyDown("Down");
-                try
+                game.Holding("Down", () =>
                 {
                     game.FramesUntil(() => controller.CurrentArrowSelection == 1, "move down");
                     game.Frames(20);
                     Assert.Equal(1, controller.CurrentArrowSelection);
-                }
-                finally
-                {
-                    game.LetGo("Down");
-                }
-                game.KeyDown("space");
-                try
+                });
+                game.Holding("space", () =>
                 {
                     game.FramesUntil(() => controller.CurrentMenu == GameControl.Menus.CREDITS, "credits");
                     game.Frames(20);
                     Assert.Equal(GameControl.Menus.CREDITS, controller.CurrentMenu);
-                }
-                finally
-                {
-                    game.LetGo("space");
-                }
+                });
                 game.Press("space", () => controller.CurrentMenu == GameControl.Menus.PROMOTION, "promotion");
             });
         }
