@@ -13,7 +13,7 @@ internal static class StartupHook
     const uint SdlInitJoystick = 0x200;
     const uint SdlInitGameController = 0x2000;
     const ushort JoystickTypeGameController = 1;
-    const string PadName = "Virtual Xbox 360 pad (stand-in)";
+    const string PadName = "Virtual pad (stand-in)";
 
     // Scancodes of the keys the pad follows, per SDL button (A, B, X, Y, Back, Guide, Start, left
     // stick, right stick, left shoulder, right shoulder, D-pad up, down, left, right); 0 is none.
