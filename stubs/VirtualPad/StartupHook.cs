@@ -64,8 +64,7 @@ internal static class StartupHook
     /// </summary>
     static void Plug()
     {
-        IntPtr library;
-        while (!NativeLibrary.TryLoad(SdlLibrary, typeof(StartupHook).Assembly, null, out library))
+        while (!NativeLibrary.TryLoad(SdlLibrary, typeof(StartupHook).Assembly, null, out _))
         {
             Thread.Sleep(10);
         }

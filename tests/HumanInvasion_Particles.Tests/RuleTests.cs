@@ -131,7 +131,7 @@ namespace HumanInvasion_Particles.Tests
         {
             PlayedGame.Run(game =>
             {
-                GameControl controller = game.StartPlay();
+                game.StartPlay();
                 UserControlledPlasmaGun gun = game.World.UserPlasmaGun;
                 gun.CurrentPlasmaBallDiameter = 100.9f;
                 gun.Shoot();
