@@ -62,9 +62,12 @@ namespace HumanInvasion_Particles
             // With a diameter of 15 and speed 4, the length is 1.3*15*4 = 78.
             CurrentLenght = LenghtConstant * CurrentDiameter * CurrentSpeed.Length();
             // Starts the origin half a length along the direction of travel. A zero start speed
-            // has no direction to normalize.
+            // has no direction to normalize, and its length is 0, so the origin is the start.
             CurrentOriginCenterPosition = StartSpeed;
-            CurrentOriginCenterPosition.Normalize();
+            if (StartSpeed != Vector2.Zero)
+            {
+                CurrentOriginCenterPosition.Normalize();
+            }
             CurrentOriginCenterPosition *= CurrentLenght / 2;
             CurrentOriginCenterPosition += StartPosition;
         }
@@ -95,7 +98,7 @@ namespace HumanInvasion_Particles
             }
 
             // Updating diameter & lenght
-            CurrentDiameter = MinDiameter + MaxSpeed * ((float)LifeRemaining / LifeTime);
+            CurrentDiameter = MinDiameter + MaxSpeed * ((float)LifeRemaining / Math.Max(LifeTime, 1));
             CurrentLenght = LenghtConstant * CurrentDiameter * CurrentSpeed.Length();
 
             // Updating variables

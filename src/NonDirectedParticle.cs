@@ -74,8 +74,8 @@ namespace HumanInvasion_Particles
             if (HasIntensity)
             {
                 // Size shrinks linearly from 30 down to 5; halfway through life it is 17.5. A
-                // LifeTime of 0 would divide by zero here.
-                CurrentDiameter = NonDirectedParticle.MinDiameter + (NonDirectedParticle.MaxDiameter - NonDirectedParticle.MinDiameter) * ((float)LifeRemaining / (float)LifeTime); 
+                // LifeTime of 0 is taken as 1, so its one update gives the smallest size.
+                CurrentDiameter = NonDirectedParticle.MinDiameter + (NonDirectedParticle.MaxDiameter - NonDirectedParticle.MinDiameter) * ((float)LifeRemaining / MathHelper.Max(LifeTime, 1)); 
             }
 
             LifeRemaining -= 1;

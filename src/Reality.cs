@@ -714,7 +714,7 @@ namespace HumanInvasion_Particles {
                 if (CurrentBullet != null) {
                     // A bullet hits when its center is inside the gun's circle, radius Diameter /
                     // 2.
-                    if ((CurrentBullet.CurrentCenterPosition - UserPlasmaGun.CenterPosition).Length() < (UserPlasmaGun.Diameter / 2)) {
+                    if (UserPlasmaGun.IsAlive && (CurrentBullet.CurrentCenterPosition - UserPlasmaGun.CenterPosition).Length() < (UserPlasmaGun.Diameter / 2)) {
                         StartBulletImpactFlash(CurrentBullet.CurrentCenterPosition);
                         UserPlasmaGun.Vibrate(10, 0.2f);
                         // Health only goes below zero, not to zero, before death triggers; a gun
@@ -993,7 +993,7 @@ namespace HumanInvasion_Particles {
                 if (CurrentRocket != null) {
                     // A rocket hits when its center is within one full Diameter of the gun's
                     // center, twice the radius used for bullets and alien ships.
-                    if ((CurrentRocket.CurrentCenterPosition - UserPlasmaGun.CenterPosition).Length() < UserPlasmaGun.Diameter) {
+                    if (UserPlasmaGun.IsAlive && (CurrentRocket.CurrentCenterPosition - UserPlasmaGun.CenterPosition).Length() < UserPlasmaGun.Diameter) {
                         soundBank.PlayCue("Explosion1");
                         UserPlasmaGun.Vibrate(20, 0.8f);
                         StartFuelExplosion(CurrentRocket.CurrentCenterPosition, 100, false);
