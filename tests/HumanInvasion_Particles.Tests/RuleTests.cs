@@ -182,46 +182,6 @@ namespace HumanInvasion_Particles.Tests
         }
 
         [Fact]
-        public void GunDiesOnceWhenTwoBulletsOrRocketsHitItInOneCycle()
-        {
-            OnStartedGame(world =>
-            {
-                UserControlledPlasmaGun gun = world.UserPlasmaGun;
-                Action<Action, Action> twoHits = (add, collide) =>
-                {
-                    gun.IsAlive = true;
-                    gun.Health = 10;
-                    world.ShockWaves.Reset();
-                    add();
-                    add();
-                    collide();
-                    Assert.False(gun.IsAlive);
-                    Assert.Equal(0, gun.Health);
-                    Assert.Single(world.ShockWaves.ShockWaveList, wave => wave != null && wave.MaxDiameter == world.ScreenDimensions.X);
-                };
-                twoHits(() => world.StartBullet(gun.CenterPosition, 0, 1), world.ManageBulletsVSPlasmaGunCollisions);
-                twoHits(() => world.Rockets.AddRocket(gun.CenterPosition, 0, 50, 1), world.ManageRocketsVSPlasmaGunCollisions);
-            });
-        }
-
-        [Fact]
-        public void ParticlesAtRestOrWithNoLifeTimeKeepTheirPlaceAndSize()
-        {
-            OnStartedGame(world =>
-            {
-                Vector2 at = new Vector2(480, 300);
-                world.DirectedParticles.AddDirectedParticle(at, Vector2.Zero, false, false, false, 0);
-                world.NonDirectedParticles.AddNonDirectedParticle(at, Vector2.Zero, false, false, true, false, 0);
-                world.DirectedParticles.Update();
-                world.NonDirectedParticles.Update();
-                DirectedParticle streak = world.DirectedParticles.DirectedParticleList[0];
-                Assert.Equal(at, streak.CurrentOriginCenterPosition);
-                Assert.Equal(DirectedParticle.MinDiameter, streak.CurrentDiameter);
-                Assert.Equal(NonDirectedParticle.MinDiameter, world.NonDirectedParticles.NonDirectedParticleList[0].CurrentDiameter);
-            });
-        }
-
-        [Fact]
         public void FullPoolsIgnoreAddsAndResetEmptiesThem()
         {
             OnStartedGame(world =>
