@@ -207,10 +207,10 @@ namespace HumanInvasion_Particles
         /// Enemy types that can appear in each wave; one is picked at random per spawn. Values must
         /// be 1 to 10 to match a case in AddHumanEnemy, and other values spawn nothing.
         /// </summary>
-        byte[] Wave1Enemies = { Enemy1Ship };
-        byte[] Wave2Enemies = { Enemy1Ship, Enemy2Ship };
-        byte[] Wave3Enemies = { Enemy1Ship, Enemy3Ship };
-        byte[] Wave4Enemies = { Enemy2Ship, Enemy3Ship, Enemy4Ship };
+        byte[] Wave1Enemies = { 1 };
+        byte[] Wave2Enemies = { 1, 2 };
+        byte[] Wave3Enemies = { 1, 3 };
+        byte[] Wave4Enemies = { 2, 3, 4 };
         byte[] Wave5Enemies = { 3, 4, 5 };
         byte[] Wave6Enemies = { 5, 6 };
         byte[] Wave7Enemies = { 5, 6, 7 };
@@ -253,7 +253,7 @@ namespace HumanInvasion_Particles
             // Because TimeCounter is not 0 here, the first incoming message runs from this value
             // up to IncomingTime (600) and is shorter than the ones for later waves, which start
             // from 0.
-            TimeCounter = Wave6HelpTime;
+            TimeCounter = 300;
             NewWaveIncoming = true;
 
             UpdateDrawingProperties();
@@ -268,7 +268,7 @@ namespace HumanInvasion_Particles
         public void AddHumanEnemy(byte HumanEnemyType)
         {
             Vector2 CurrentUserCenterPosition = new Vector2((float)(CurrentReality.RandomObject.NextDouble() * ScreenDimensions.X), 0);
-            float RealSizeY = ScreenDimensions.Y * 0.1f;
+            float RealSizeY = ScreenDimensions.Y * Reality.HumanShipSizeYPercentageY;
 
             switch (HumanEnemyType)
             {
@@ -363,7 +363,7 @@ namespace HumanInvasion_Particles
                         break;
                     }
             }
-            float RealSizeY = ScreenDimensions.Y * 0.07f;
+            float RealSizeY = ScreenDimensions.Y * Reality.AlienShipSizeYPercentageY;
             CurrentReality.AlienShips.AddAlienShip(CurrentAlienCenterPosition, CurrentRealMovementAngle, RealSizeY, AlienShipType);
         }
 

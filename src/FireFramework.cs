@@ -79,11 +79,11 @@ namespace HumanInvasion_Particles
                     FireNotAdded = false;
 
                     // Random direction over the full circle, 0 to 2π.
-                    float StartMovementAngle = (float)(2F * (float)Math.PI * CurrentReality.RandomObject.NextDouble());
+                    float StartMovementAngle = (float)(Fire.MaxAngle * CurrentReality.RandomObject.NextDouble());
                     
                     // Spin magnitude lies between π/100 and 2π radians per frame before the random
                     // sign below is applied.
-                    float RotationSpeedValue = (float)((float)Math.PI / 100F + (2F * (float)Math.PI - (float)Math.PI / 100F) * CurrentReality.RandomObject.NextDouble());
+                    float RotationSpeedValue = (float)(Fire.MinRotationSpeed + (Fire.MaxRotationSpeed - Fire.MinRotationSpeed) * CurrentReality.RandomObject.NextDouble());
                     switch (CurrentReality.RandomObject.Next(2))
                     {
                         case 0:
@@ -124,7 +124,7 @@ namespace HumanInvasion_Particles
                 {
                     FireNotAdded = false;
 
-                    float RotationSpeedValue = (float)((float)Math.PI / 100F + (2F * (float)Math.PI - (float)Math.PI / 100F) * CurrentReality.RandomObject.NextDouble());
+                    float RotationSpeedValue = (float)(Fire.MinRotationSpeed + (Fire.MaxRotationSpeed - Fire.MinRotationSpeed) * CurrentReality.RandomObject.NextDouble());
                     switch (CurrentReality.RandomObject.Next(2))
                     {
                         case 0:
@@ -181,24 +181,24 @@ namespace HumanInvasion_Particles
             // decayed it drifts with the wind alone.
             FireList[CurrentFireIndex].CurrentCenterPosition += FireList[CurrentFireIndex].CurrentMovementSpeed + Fire.WindMovementSpeed;
             // Own speed decays 4% per frame; after 17 frames about half of it remains.
-            FireList[CurrentFireIndex].CurrentMovementSpeed *= 0.96F;
+            FireList[CurrentFireIndex].CurrentMovementSpeed *= Fire.MovementFluidFriction;
 
             // Besides the decaying random spin, a constant π/100 per frame is added in
             // RotationDirection's sense, so spin never fully stops.
-            FireList[CurrentFireIndex].CurrentRotation += FireList[CurrentFireIndex].CurrentRotationSpeed + FireList[CurrentFireIndex].RotationDirection * 0.03141593F;
+            FireList[CurrentFireIndex].CurrentRotation += FireList[CurrentFireIndex].CurrentRotationSpeed + FireList[CurrentFireIndex].RotationDirection * Fire.MinRotationSpeed;
 
             // Keeps rotation within 0 to 2π; a single correction suffices because the per-frame
             // step stays under 2π once the spin has decayed.
-            if (FireList[CurrentFireIndex].CurrentRotation > 6.2831855F)
+            if (FireList[CurrentFireIndex].CurrentRotation > Fire.MaxAngle)
             {
-                FireList[CurrentFireIndex].CurrentRotation -= 6.2831855F;
+                FireList[CurrentFireIndex].CurrentRotation -= Fire.MaxAngle;
             }
             else if (FireList[CurrentFireIndex].CurrentRotation < 0F)
             {
-                FireList[CurrentFireIndex].CurrentRotation += 6.2831855F;
+                FireList[CurrentFireIndex].CurrentRotation += Fire.MaxAngle;
             }
 
-            FireList[CurrentFireIndex].CurrentRotationSpeed *= 0.9F;
+            FireList[CurrentFireIndex].CurrentRotationSpeed *= Fire.RotationFluidFriction;
 
             return;
         }

@@ -78,7 +78,7 @@ namespace HumanInvasion_Particles
 
 
             // full intensity
-            CurrentIntensity = 255F;
+            CurrentIntensity = MaxIntensity;
         }
 
 

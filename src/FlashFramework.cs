@@ -224,11 +224,11 @@ namespace HumanInvasion_Particles
                 // that range.
                 if (DrawingRotation < 0F)
                 {
-                    DrawingRotation += 6.2831855F;
+                    DrawingRotation += MathHelper.TwoPi;
                 }
-                else if (DrawingRotation > 6.2831855F)
+                else if (DrawingRotation > MathHelper.TwoPi)
                 {
-                    DrawingRotation -= 6.2831855F;
+                    DrawingRotation -= MathHelper.TwoPi;
                 }
             }
 

@@ -122,8 +122,8 @@ namespace HumanInvasion_Particles
             // Update count from 0.
             this.TimeCounter = 0;
 
-            this.CurrentReality.UserPlasmaGun.PlasmaEnergy = 1500;
-            this.CurrentReality.UserPlasmaGun.Health = 3500;
+            this.CurrentReality.UserPlasmaGun.PlasmaEnergy = UserControlledPlasmaGun.MaxPlasmaEnergy;
+            this.CurrentReality.UserPlasmaGun.Health = UserControlledPlasmaGun.MaxHealth;
             this.CurrentReality.UserPlasmaGun.IsCharging = false;
             this.CurrentReality.UserPlasmaGun.IsAlive = true;
 

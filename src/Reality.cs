@@ -939,9 +939,7 @@ namespace HumanInvasion_Particles {
                             //alienships bounding box use length as measure without problems
                             if ((CurrentRocket.CurrentCenterPosition - CurrentAlienShip.CurrentCenterPosition).Length() < CurrentAlienShip.RealSizeY) {
                                 soundBank.PlayCue("Explosion3");
-                                // This literal matches RocketDamage, so changing that constant
-                                // does not change the damage rockets deal to alien ships.
-                                CurrentAlienShip.Health -= 300;
+                                CurrentAlienShip.Health -= RocketDamage;
 
                                 if (UserPlasmaGun.Health < 0) {
                                     UserPlasmaGun.Health = 0;
@@ -1045,13 +1043,12 @@ namespace HumanInvasion_Particles {
                         // capped at 3500. Other types give no pickup but are still destroyed.
                         switch (CurrentAlienShip.AlienShipType) {
                             case 1:
-                                // The vibration strength reuses the human ship size ratio (0.1).
-                                UserPlasmaGun.Vibrate(20, HumanShipSizeYPercentageY);
+                                UserPlasmaGun.Vibrate(20, 0.1f);
                                 soundBank.PlayCue("AlienMenu2p");
                                 UserPlasmaGun.PlasmaEnergy += AlienShipPlasmaEnergyIncrease;
 
-                                if (UserPlasmaGun.PlasmaEnergy > 1500) {
-                                    UserPlasmaGun.PlasmaEnergy = 1500;
+                                if (UserPlasmaGun.PlasmaEnergy > UserControlledPlasmaGun.MaxPlasmaEnergy) {
+                                    UserPlasmaGun.PlasmaEnergy = UserControlledPlasmaGun.MaxPlasmaEnergy;
                                 }
 
                                 break;
@@ -1060,8 +1057,8 @@ namespace HumanInvasion_Particles {
                                 soundBank.PlayCue("AlienMenu1p");
                                 UserPlasmaGun.Health += AlienShipHealthIncrease;
 
-                                if (UserPlasmaGun.Health > 3500) {
-                                    UserPlasmaGun.Health = 3500;
+                                if (UserPlasmaGun.Health > UserControlledPlasmaGun.MaxHealth) {
+                                    UserPlasmaGun.Health = UserControlledPlasmaGun.MaxHealth;
                                 }
                                 break;
                         }

@@ -153,7 +153,7 @@ namespace HumanInvasion_Particles
 
                     // some randomized initial values
                     // grant a random rotation speed for rotation in clockwise or counterclockwise direction
-                    float RandomRotationSpeed = (float) ( 0.02094395F /*1.2 degrees*/ + ( 360F - 1.2F ) / 360F * 2F * 3.14159265F * CurrentReality.RandomObject.NextDouble() );
+                    float RandomRotationSpeed = (float) ( Smoke.MinRotationSpeed /*1.2 degrees*/ + ( Smoke.MaxRotationSpeed - Smoke.MinRotationSpeed ) * CurrentReality.RandomObject.NextDouble() );
 
                     // Next(2) returns 0 or 1, giving each spin direction even odds; the magnitude
                     // is unchanged.
@@ -215,11 +215,11 @@ namespace HumanInvasion_Particles
 
                     // some randomized initial values
                     // random movement angle
-                    float RandomMovementAngle = (float) ( 3.14159265F * 2F * CurrentReality.RandomObject.NextDouble() );
+                    float RandomMovementAngle = (float) ( Smoke.MaxAngle * CurrentReality.RandomObject.NextDouble() );
 
 
                     // grant a random rotation speed for rotation in clockwise or counterclockwise direction
-                    float RandomRotationSpeed = (float) ( 0.02094395F /*1.2 degrees*/ + ( 360F - 1.2F ) / 360F * 2F * 3.14159265F * CurrentReality.RandomObject.NextDouble() );
+                    float RandomRotationSpeed = (float) ( Smoke.MinRotationSpeed /*1.2 degrees*/ + ( Smoke.MaxRotationSpeed - Smoke.MinRotationSpeed ) * CurrentReality.RandomObject.NextDouble() );
 
                     // Picks the spin direction with even odds, as in the directed version.
                     switch ( CurrentReality.RandomObject.Next( 2 ) )
@@ -267,10 +267,9 @@ namespace HumanInvasion_Particles
         // value should not be set close to 0 or sometimes disappears due to a min intensity
         public bool CurrentSmokeDies()
         {
-            // Exact float equality holds because UpdateCurrentSmoke writes exactly 15F when the
-            // intensity falls below 15. The threshold and that clamp must stay equal, or no smoke
-            // would ever die.
-            return SmokeList[CurrentSmokeIndex].CurrentIntensity == 15F;
+            // Exact float equality holds because UpdateCurrentSmoke writes exactly MinIntensity
+            // when the intensity falls below it.
+            return SmokeList[CurrentSmokeIndex].CurrentIntensity == Smoke.MinIntensity;
         }
 
 
@@ -283,15 +282,15 @@ namespace HumanInvasion_Particles
 
 
             // quadratic intensity decrease
-            SmokeList[CurrentSmokeIndex].CurrentIntensity = 255F * SmokeList[CurrentSmokeIndex].StartDiameter * SmokeList[CurrentSmokeIndex].StartDiameter / (SmokeList[CurrentSmokeIndex].CurrentDiameter*SmokeList[CurrentSmokeIndex].CurrentDiameter);
+            SmokeList[CurrentSmokeIndex].CurrentIntensity = Smoke.MaxIntensity * SmokeList[CurrentSmokeIndex].StartDiameter * SmokeList[CurrentSmokeIndex].StartDiameter / (SmokeList[CurrentSmokeIndex].CurrentDiameter*SmokeList[CurrentSmokeIndex].CurrentDiameter);
 
 
             // cap minumum intensity at 15 so that the smoke disappears completely
-            if ( SmokeList[CurrentSmokeIndex].CurrentIntensity < 15F )
+            if ( SmokeList[CurrentSmokeIndex].CurrentIntensity < Smoke.MinIntensity )
             {
                 // With intensity = 255·S²/D², the clamp is reached once the diameter grows past
                 // about 4.12 times its start (√17), e.g. start 20 → about 82.5.
-                SmokeList[CurrentSmokeIndex].CurrentIntensity = 15F;
+                SmokeList[CurrentSmokeIndex].CurrentIntensity = Smoke.MinIntensity;
             }
 
 
@@ -300,30 +299,30 @@ namespace HumanInvasion_Particles
 
 
             // reduce movement speed a bit (smoke is slowing down)
-            SmokeList[CurrentSmokeIndex].CurrentMovementSpeed *= 0.96F;
+            SmokeList[CurrentSmokeIndex].CurrentMovementSpeed *= Smoke.MovementFluidFriction;
 
 
             // new rotation
-            SmokeList[CurrentSmokeIndex].CurrentRotation += SmokeList[CurrentSmokeIndex].CurrentRotationSpeed + SmokeList[CurrentSmokeIndex].RotationDirection * 0.02094395F /*1.2 degrees*/;
+            SmokeList[CurrentSmokeIndex].CurrentRotation += SmokeList[CurrentSmokeIndex].CurrentRotationSpeed + SmokeList[CurrentSmokeIndex].RotationDirection * Smoke.MinRotationSpeed /*1.2 degrees*/;
 
 
             // cap rotation to [2PI;0]
-            if ( SmokeList[CurrentSmokeIndex].CurrentRotation > 2F * 3.14159265F )
+            if ( SmokeList[CurrentSmokeIndex].CurrentRotation > Smoke.MaxAngle )
             {
                 // One subtraction is enough only while the per-update change stays below a full
                 // turn; the rotation speed starts under 2π and shrinks by 10% each update.
-                SmokeList[CurrentSmokeIndex].CurrentRotation -= 2F * 3.14159265F;
+                SmokeList[CurrentSmokeIndex].CurrentRotation -= Smoke.MaxAngle;
             }
 
             else if ( SmokeList[CurrentSmokeIndex].CurrentRotation < 0F )
             {
                 // Negative spin directions wrap back into [0, 2π] the same way.
-                SmokeList[CurrentSmokeIndex].CurrentRotation += 2F * 3.14159265F;
+                SmokeList[CurrentSmokeIndex].CurrentRotation += Smoke.MaxAngle;
             }
 
 
             // reduce rotation speed a bit
-            SmokeList[CurrentSmokeIndex].CurrentRotationSpeed *= 0.90F;
+            SmokeList[CurrentSmokeIndex].CurrentRotationSpeed *= Smoke.RotationFluidFriction;
         }
 
 
