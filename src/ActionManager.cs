@@ -267,66 +267,66 @@ namespace HumanInvasion_Particles
         /// </summary>
         public void AddHumanEnemy(byte HumanEnemyType)
         {
-            Vector2 CurrentUserCenterPosition = new Vector2((float)(CurrentReality.RandomObject.NextDouble() * ScreenDimensions.X), 0);
+            Vector2 StartPosition = new Vector2((float)(CurrentReality.RandomObject.NextDouble() * ScreenDimensions.X), 0);
             float RealSizeY = ScreenDimensions.Y * Reality.HumanShipSizeYPercentageY;
 
             switch (HumanEnemyType)
             {
                 case 1:
                     {
-                        CurrentReality.HumanShips.AddHumanShip(CurrentUserCenterPosition, RealSizeY, Enemy1Speed, Enemy1Aggressiveness, Enemy1Bullet, Enemy1Rocket, Enemy1Ship);
+                        CurrentReality.HumanShips.AddHumanShip(StartPosition, RealSizeY, Enemy1Speed, Enemy1Aggressiveness, Enemy1Bullet, Enemy1Rocket, Enemy1Ship);
                         break;
                     }
                 case 2:
                     {
-                        CurrentReality.HumanShips.AddHumanShip(CurrentUserCenterPosition, RealSizeY, Enemy2Speed, Enemy2Aggressiveness, Enemy2Bullet, Enemy2Rocket, Enemy2Ship);
+                        CurrentReality.HumanShips.AddHumanShip(StartPosition, RealSizeY, Enemy2Speed, Enemy2Aggressiveness, Enemy2Bullet, Enemy2Rocket, Enemy2Ship);
                         break;
                     }
                 case 3:
                     {
-                        CurrentReality.HumanShips.AddHumanShip(CurrentUserCenterPosition, RealSizeY, Enemy3Speed, Enemy3Aggressiveness, Enemy3Bullet, Enemy3Rocket, Enemy3Ship);
+                        CurrentReality.HumanShips.AddHumanShip(StartPosition, RealSizeY, Enemy3Speed, Enemy3Aggressiveness, Enemy3Bullet, Enemy3Rocket, Enemy3Ship);
 
                         break;
                     }
                 case 4:
                     {
-                        CurrentReality.HumanShips.AddHumanShip(CurrentUserCenterPosition, RealSizeY, Enemy4Speed, Enemy4Aggressiveness, Enemy4Bullet, Enemy4Rocket, Enemy4Ship);
+                        CurrentReality.HumanShips.AddHumanShip(StartPosition, RealSizeY, Enemy4Speed, Enemy4Aggressiveness, Enemy4Bullet, Enemy4Rocket, Enemy4Ship);
 
                         break;
                     }
                 case 5:
                     {
-                        CurrentReality.HumanShips.AddHumanShip(CurrentUserCenterPosition, RealSizeY, Enemy5Speed, Enemy5Aggressiveness, Enemy5Bullet, Enemy5Rocket, Enemy5Ship);
+                        CurrentReality.HumanShips.AddHumanShip(StartPosition, RealSizeY, Enemy5Speed, Enemy5Aggressiveness, Enemy5Bullet, Enemy5Rocket, Enemy5Ship);
 
                         break;
                     }
                 case 6:
                     {
-                        CurrentReality.HumanShips.AddHumanShip(CurrentUserCenterPosition, RealSizeY, Enemy6Speed, Enemy6Aggressiveness, Enemy6Bullet, Enemy6Rocket, Enemy6Ship);
+                        CurrentReality.HumanShips.AddHumanShip(StartPosition, RealSizeY, Enemy6Speed, Enemy6Aggressiveness, Enemy6Bullet, Enemy6Rocket, Enemy6Ship);
 
                         break;
                     }
                 case 7:
                     {
-                        CurrentReality.HumanShips.AddHumanShip(CurrentUserCenterPosition, RealSizeY, Enemy7Speed, Enemy7Aggressiveness, Enemy7Bullet, Enemy7Rocket, Enemy7Ship);
+                        CurrentReality.HumanShips.AddHumanShip(StartPosition, RealSizeY, Enemy7Speed, Enemy7Aggressiveness, Enemy7Bullet, Enemy7Rocket, Enemy7Ship);
 
                         break;
                     }
                 case 8:
                     {
-                        CurrentReality.HumanShips.AddHumanShip(CurrentUserCenterPosition, RealSizeY, Enemy8Speed, Enemy8Aggressiveness, Enemy8Bullet, Enemy8Rocket, Enemy8Ship);
+                        CurrentReality.HumanShips.AddHumanShip(StartPosition, RealSizeY, Enemy8Speed, Enemy8Aggressiveness, Enemy8Bullet, Enemy8Rocket, Enemy8Ship);
 
                         break;
                     }
                 case 9:
                     {
-                        CurrentReality.HumanShips.AddHumanShip(CurrentUserCenterPosition, RealSizeY, Enemy9Speed, Enemy9Aggressiveness, Enemy9Bullet, Enemy9Rocket, Enemy9Ship);
+                        CurrentReality.HumanShips.AddHumanShip(StartPosition, RealSizeY, Enemy9Speed, Enemy9Aggressiveness, Enemy9Bullet, Enemy9Rocket, Enemy9Ship);
 
                         break;
                     }
                 case 10:
                     {
-                        CurrentReality.HumanShips.AddHumanShip(CurrentUserCenterPosition, RealSizeY, Enemy10Speed, Enemy10Aggressiveness, Enemy10Bullet, Enemy10Rocket, Enemy10Ship);
+                        CurrentReality.HumanShips.AddHumanShip(StartPosition, RealSizeY, Enemy10Speed, Enemy10Aggressiveness, Enemy10Bullet, Enemy10Rocket, Enemy10Ship);
 
                         break;
                     }

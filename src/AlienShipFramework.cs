@@ -86,13 +86,13 @@ namespace HumanInvasion_Particles
             {
                 return;
             }
-            bool CatchedEmptyIndex = true;
+            bool AlienShipNotAdded = true;
             ObjectCounter = 0;
-            while (CatchedEmptyIndex)
+            while (AlienShipNotAdded)
             {
                 if (AlienShipList[ObjectCounter] == null)
                 {
-                    CatchedEmptyIndex = false;
+                    AlienShipNotAdded = false;
                     AlienShipList[ObjectCounter] = new AlienShip(CurrentCenterPosition, CurrentRealMovementAngle, RealSizeY, AlienShipType);
                     ActiveAlienShips++;
                 }

@@ -109,16 +109,16 @@ namespace HumanInvasion_Particles
 
             /* Look for a free place */
             ObjectCounter = 0;
-            // The flag means "still searching". The scan has no bound check and relies on the
-            // full-pool test above to guarantee a null slot exists.
-            bool FreePlaceFound = true;
-            while (FreePlaceFound)
+            // The scan has no bound check and relies on the full-pool test above to guarantee a
+            // null slot exists.
+            bool BulletNotAdded = true;
+            while (BulletNotAdded)
             {
                 // Bullets take the lowest free index, so the pool fills from the front and freed
                 // slots are reused first.
                 if (BulletList[ObjectCounter] == null)
                 {
-                    FreePlaceFound = false;
+                    BulletNotAdded = false;
                     BulletList[ObjectCounter] = new Bullet(
                         StartCenterPosition, RealAngle, AbsSpeed, RealSizeY, Damage, SpriteType);
                     ActiveBullets++;

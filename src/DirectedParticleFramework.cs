@@ -96,14 +96,14 @@ namespace HumanInvasion_Particles
             {
                 return;
             }
-            bool CatchedEmptyIndex = true;
+            bool ParticleNotAdded = true;
             ObjectCounter = 0;
             // Takes the first null slot from the start, so freed low slots are reused first.
-            while (CatchedEmptyIndex)
+            while (ParticleNotAdded)
             {
                 if (DirectedParticleList[ObjectCounter] == null)
                 {
-                    CatchedEmptyIndex = false;
+                    ParticleNotAdded = false;
                     DirectedParticleList[ObjectCounter] = new DirectedParticle(StartPosition, StartSpeed, HasGravity, HasFriction,IsPlasma,LifeTime);
                     ActiveDirectedParticles++;
                 }
@@ -119,13 +119,13 @@ namespace HumanInvasion_Particles
             {
                 return;
             }
-            bool CatchedEmptyIndex = true;
+            bool ParticleNotAdded = true;
             ObjectCounter = 0;
-            while (CatchedEmptyIndex)
+            while (ParticleNotAdded)
             {
                 if (DirectedParticleList[ObjectCounter] == null)
                 {
-                    CatchedEmptyIndex = false;
+                    ParticleNotAdded = false;
                     // Angle is in radians counted counter-clockwise; Y is negated because screen Y
                     // grows downward. Angle 0 with speed 3 gives (3, 0), angle PI/2 gives (0, -3).
                     Vector2 StartSpeed = new Vector2((float)(AbsSpeed * Math.Cos(Angle)), -(float)(AbsSpeed * Math.Sin(Angle)));

@@ -70,13 +70,13 @@ namespace HumanInvasion_Particles
             {
                 return;
             }
-            bool CatchedEmptyIndex = true;
+            bool ParticleNotAdded = true;
             ObjectCounter = 0;
-            while (CatchedEmptyIndex)
+            while (ParticleNotAdded)
             {
                 if (NonDirectedParticleList[ObjectCounter] == null)
                 {
-                    CatchedEmptyIndex = false;
+                    ParticleNotAdded = false;
                     NonDirectedParticleList[ObjectCounter] = new NonDirectedParticle(StartPosition, StartSpeed, HasGravity, HasFriction, HasIntensity, IsPlasma, LifeTime);
                     ActiveNonDirectedParticles++;
                 }
@@ -92,13 +92,13 @@ namespace HumanInvasion_Particles
             {
                 return;
             }
-            bool CatchedEmptyIndex = true;
+            bool ParticleNotAdded = true;
             ObjectCounter = 0;
-            while (CatchedEmptyIndex)
+            while (ParticleNotAdded)
             {
                 if (NonDirectedParticleList[ObjectCounter] == null)
                 {
-                    CatchedEmptyIndex = false;
+                    ParticleNotAdded = false;
                     // Radian angle counted counter-clockwise; Y is negated for screen coordinates.
                     Vector2 StartSpeed = new Vector2((float)(AbsSpeed * Math.Cos(Angle)), -(float)(AbsSpeed * Math.Sin(Angle)));
                     NonDirectedParticleList[ObjectCounter] = new NonDirectedParticle(StartPosition, StartSpeed, HasGravity, HasFriction, HasIntensity, IsPlasma,LifeTime);

@@ -677,14 +677,14 @@ namespace HumanInvasion_Particles {
                 CurrentHumanShip = HumanShips.HumanShipList[ObjectCounter];
 
                 if (CurrentHumanShip != null) {
-                    bool CollisionUpperBorder = CurrentHumanShip.CurrentCenterPosition.Y > ScreenDimensions.Y + HumanShipBorderTolerance;
-                    bool collisionlowerBorder = CurrentHumanShip.CurrentCenterPosition.Y < -HumanShipBorderTolerance;
+                    bool CollisionLowerBorder = CurrentHumanShip.CurrentCenterPosition.Y > ScreenDimensions.Y + HumanShipBorderTolerance;
+                    bool CollisionUpperBorder = CurrentHumanShip.CurrentCenterPosition.Y < -HumanShipBorderTolerance;
 
                     //right border tolerance is right side of ship only, left border tolerance is left side of ship only
-                    bool collisionRightBorder = CurrentHumanShip.CurrentCenterPosition.X > ScreenDimensions.X + HumanShipBorderTolerance;
+                    bool CollisionRightBorder = CurrentHumanShip.CurrentCenterPosition.X > ScreenDimensions.X + HumanShipBorderTolerance;
                     bool CollisionLeftBorder = CurrentHumanShip.CurrentCenterPosition.X < -HumanShipBorderTolerance;
 
-                    if (CollisionUpperBorder || collisionlowerBorder || collisionRightBorder || CollisionLeftBorder) {
+                    if (CollisionLowerBorder || CollisionUpperBorder || CollisionRightBorder || CollisionLeftBorder) {
                         HumanShips.Kill(ObjectCounter);
                     }
                     else {

@@ -98,14 +98,14 @@ namespace HumanInvasion_Particles
             {
                 return;
             }
-            bool CatchedEmptyIndex = true;
+            bool RocketNotAdded = true;
             ObjectCounter = 0;
             // Reuses the first null slot from the start of the array.
-            while (CatchedEmptyIndex)
+            while (RocketNotAdded)
             {
                 if (RocketList[ObjectCounter] == null)
                 {
-                    CatchedEmptyIndex = false;
+                    RocketNotAdded = false;
                     RocketList[ObjectCounter] = new Rocket(CurrentCenterPosition,CurrentRealAngle,RealSizeY,RocketType);
                     ActiveRockets++;
                 }
@@ -122,13 +122,13 @@ namespace HumanInvasion_Particles
             {
                 return;
             }
-            bool CatchedEmptyIndex = true;
+            bool RocketNotAdded = true;
             ObjectCounter = 0;
-            while (CatchedEmptyIndex)
+            while (RocketNotAdded)
             {
                 if (RocketList[ObjectCounter] == null)
                 {
-                    CatchedEmptyIndex = false;
+                    RocketNotAdded = false;
                     RocketList[ObjectCounter] = new Rocket(CurrentCenterPosition, CurrentRealAngle, RealSizeY);
                     ActiveRockets++;
                 }

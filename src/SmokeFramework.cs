@@ -126,7 +126,7 @@ namespace HumanInvasion_Particles
                                      Vector2 CenterPosition,
                                      float StartDiameter,
                                      float StartMovementAbsSpeed, float StartMovementAngle,
-                                     float DiameterDecrease,
+                                     float DiameterIncrease,
                                      bool IsPlasmaSmoke,
                                      byte SpriteType
                                     )
@@ -136,7 +136,7 @@ namespace HumanInvasion_Particles
 
 
             // check for unused object
-            bool AnimationFound = true;
+            bool SmokeNotAdded = true;
             // The search always starts at slot 0 and takes the first inactive slot. The capacity
             // check above guarantees such a slot exists, so the loop ends before leaving the
             // array.
@@ -144,11 +144,11 @@ namespace HumanInvasion_Particles
 
             // Loops while no free slot has been taken; the flag turns false once a smoke is
             // started.
-            while ( AnimationFound )
+            while ( SmokeNotAdded )
             {
                 if ( !SmokeList[ObjectCounter].IsActive )
                 {
-                    AnimationFound = false;
+                    SmokeNotAdded = false;
 
 
                     // some randomized initial values
@@ -172,7 +172,7 @@ namespace HumanInvasion_Particles
 
 
                     // start animation using some of the previously calculated values (others will be recalculated)
-                    SmokeList[ObjectCounter].Start( CenterPosition, StartMovementSpeed, RandomRotationSpeed, StartDiameter, DiameterDecrease, IsPlasmaSmoke, SpriteType );
+                    SmokeList[ObjectCounter].Start( CenterPosition, StartMovementSpeed, RandomRotationSpeed, StartDiameter, DiameterIncrease, IsPlasmaSmoke, SpriteType );
 
 
                     // increment active objects
@@ -189,7 +189,7 @@ namespace HumanInvasion_Particles
                                         Vector2 CenterPosition,
                                         float StartDiameter,
                                         float StartMovementAbsSpeed,
-                                        float DiameterDecrease,
+                                        float DiameterIncrease,
                                         bool IsPlasmaSmoke,
                                         byte SpriteType
                                        )
@@ -199,18 +199,18 @@ namespace HumanInvasion_Particles
 
 
             // check for unused object
-            bool AnimationFound = true;
+            bool SmokeNotAdded = true;
             // The capacity check above guarantees a free slot, so this scan from slot 0 stays
             // inside the array.
             ObjectCounter = 0;
 
-            while ( AnimationFound )
+            while ( SmokeNotAdded )
             {
                 if ( !SmokeList[ObjectCounter].IsActive )
                 {
                     // Ends the search after the first free slot is filled, so one call starts only
                     // one smoke.
-                    AnimationFound = false;
+                    SmokeNotAdded = false;
 
 
                     // some randomized initial values
@@ -235,7 +235,7 @@ namespace HumanInvasion_Particles
 
 
                     // start animation using some of the previously calculated values (others will be recalculated)
-                    SmokeList[ObjectCounter].Start( CenterPosition, StartMovementSpeed, RandomRotationSpeed, StartDiameter, DiameterDecrease, IsPlasmaSmoke, SpriteType );
+                    SmokeList[ObjectCounter].Start( CenterPosition, StartMovementSpeed, RandomRotationSpeed, StartDiameter, DiameterIncrease, IsPlasmaSmoke, SpriteType );
 
 
                     // increment active objects

@@ -356,7 +356,7 @@ namespace HumanInvasion_Particles
                         // per update, scaled by how far the stick is pushed. The small-delta
                         // branch is scaled too, so a partly pushed stick never lands exactly on
                         // target.
-                        Single Delta = ThumbRealAngle - CurrentRealAngle;
+                        float Delta = ThumbRealAngle - CurrentRealAngle;
 
                         if (Delta == 0)
                         {
