@@ -13,7 +13,7 @@ namespace HumanInvasion_Particles
         public const float AbsMovementSpeed = 0.5f;
         public const float PI = (float)Math.PI;
         public const float MinAngle = 0;
-        public const float MaxAngle = (float)(2 * PI);
+        public const float MaxAngle = 2 * PI;
         public const float MovementRange = PI / 4;  //I use this for a maximum radial variation of the direction of the 
                                                     //Alien ship respect to the location of the plasma gun
         public const float MaxHealth = 500;
@@ -40,8 +40,8 @@ namespace HumanInvasion_Particles
             this.AlienShipType = AlienShipType;
             this.RealSizeY = RealSizeY;
             this.CurrentRealMovementAngle = CurrentRealMovementAngle;
-            CurrentMovementSpeed = new Vector2((float)(AbsMovementSpeed * Math.Cos((double)CurrentRealMovementAngle)),
-                                                (-1) * (float)(AbsMovementSpeed * Math.Sin((double)CurrentRealMovementAngle)));
+            CurrentMovementSpeed = new Vector2((float)(AbsMovementSpeed * Math.Cos(CurrentRealMovementAngle)),
+                                                (-1) * (float)(AbsMovementSpeed * Math.Sin(CurrentRealMovementAngle)));
             VectorToPlasmaGun = new Vector2();
             Health = MaxHealth;
         }
@@ -59,8 +59,8 @@ namespace HumanInvasion_Particles
             {
                 //if the alien ship is below the floor, then it goes straight up
                 CurrentRealMovementAngle =(float)Math.PI/2;
-                CurrentMovementSpeed.X = (float)(AbsMovementSpeed * Math.Cos((double)CurrentRealMovementAngle));
-                CurrentMovementSpeed.Y = (-1) * (float)(AbsMovementSpeed * Math.Sin((double)CurrentRealMovementAngle));
+                CurrentMovementSpeed.X = (float)(AbsMovementSpeed * Math.Cos(CurrentRealMovementAngle));
+                CurrentMovementSpeed.Y = (-1) * (float)(AbsMovementSpeed * Math.Sin(CurrentRealMovementAngle));
             }
             else if (CurrentReality.RandomObject.Next(10000)<80)
             {
@@ -93,8 +93,8 @@ namespace HumanInvasion_Particles
                 {
                     CurrentRealMovementAngle = CurrentRealMovementAngle + MaxAngle;
                 }
-                CurrentMovementSpeed.X = (float)(AbsMovementSpeed * Math.Cos((double)CurrentRealMovementAngle));
-                CurrentMovementSpeed.Y = (-1) * (float)(AbsMovementSpeed * Math.Sin((double)CurrentRealMovementAngle));
+                CurrentMovementSpeed.X = (float)(AbsMovementSpeed * Math.Cos(CurrentRealMovementAngle));
+                CurrentMovementSpeed.Y = (-1) * (float)(AbsMovementSpeed * Math.Sin(CurrentRealMovementAngle));
             }
             
         }

@@ -142,7 +142,7 @@ namespace HumanInvasion_Particles
             switch (CurrentAlienShip.AlienShipType)
             {
                 case 1: SpriteRatio = (float)Sprite1Dimensions.X / Sprite1Dimensions.Y;break;
-                case 2: SpriteRatio = (float)Sprite2Dimensions.X / (float)Sprite2Dimensions.Y;break;
+                case 2: SpriteRatio = (float)Sprite2Dimensions.X / Sprite2Dimensions.Y;break;
             }
 
             // Setting destination rectangle

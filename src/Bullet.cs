@@ -27,8 +27,8 @@ namespace HumanInvasion_Particles
             this.SpriteType = SpriteType;
             // Angles are measured counter-clockwise with up as positive. Y is negated because
             // screen Y grows downward, so an angle of pi/2 moves the bullet up the screen.
-            this.Speed = new Vector2((float)(AbsSpeed * Math.Cos((double)RealAngle)),
-                                     (-1) * (float)(AbsSpeed * Math.Sin((double)RealAngle)));
+            this.Speed = new Vector2((float)(AbsSpeed * Math.Cos(RealAngle)),
+                                     (-1) * (float)(AbsSpeed * Math.Sin(RealAngle)));
         }
 
         public void Update()

@@ -186,15 +186,15 @@ namespace HumanInvasion_Particles
             switch(CurrentBullet.SpriteType)
             {
                 case 1:
-                    SpriteRatio = (float)Sprite1Dimensions.X / (float)Sprite1Dimensions.Y;
+                    SpriteRatio = (float)Sprite1Dimensions.X / Sprite1Dimensions.Y;
                 break;
                 
                 case 2:
-                    SpriteRatio = (float)Sprite2Dimensions.X / (float)Sprite2Dimensions.Y;
+                    SpriteRatio = (float)Sprite2Dimensions.X / Sprite2Dimensions.Y;
                 break;
                 
                 case 3:
-                    SpriteRatio = (float)Sprite3Dimensions.X / (float)Sprite3Dimensions.Y;
+                    SpriteRatio = (float)Sprite3Dimensions.X / Sprite3Dimensions.Y;
                 break;
             }
             
@@ -221,12 +221,12 @@ namespace HumanInvasion_Particles
             }
            
             /* Source origin */
-            DrawingOrigin.X =  (float)DrawingSourceRectangle.Width / 2.0f;
-            DrawingOrigin.Y = (float)DrawingSourceRectangle.Height / 2.0f;
+            DrawingOrigin.X = DrawingSourceRectangle.Width / 2.0f;
+            DrawingOrigin.Y = DrawingSourceRectangle.Height / 2.0f;
 
             /* Size */
-            CurrentRealSizeX = (float)CurrentBullet.RealSizeY * SpriteRatio;
-            CurrentRealSizeY = (float)CurrentBullet.RealSizeY;
+            CurrentRealSizeX = CurrentBullet.RealSizeY * SpriteRatio;
+            CurrentRealSizeY = CurrentBullet.RealSizeY;
             
             /* Destination rectangle */
             DrawingDestinationRectangle.X =

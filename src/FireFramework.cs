@@ -96,8 +96,8 @@ namespace HumanInvasion_Particles
 
                     // Y is negated because screen Y grows downward, so an angle of π/2 moves the
                     // puff up.
-                    StartMovementSpeed = new Vector2(StartAbsSpeed * (float)Math.Cos((double)StartMovementAngle),
-                                                            -StartAbsSpeed * (float)Math.Sin((double)StartMovementAngle));
+                    StartMovementSpeed = new Vector2(StartAbsSpeed * (float)Math.Cos(StartMovementAngle),
+                                                            -StartAbsSpeed * (float)Math.Sin(StartMovementAngle));
 
                     FireList[ObjectCounter].Start(CenterPosition, StartMovementSpeed, RotationSpeedValue, FireStartDiameter, DiameterDecrease, IsPlasmaFire, SpriteType);
 
@@ -135,8 +135,8 @@ namespace HumanInvasion_Particles
                             break;
                     }
 
-                    StartMovementSpeed = new Vector2(StartAbsSpeed * (float)Math.Cos((double)StartMovementAngle),
-                                                            -StartAbsSpeed * (float)Math.Sin((double)StartMovementAngle));
+                    StartMovementSpeed = new Vector2(StartAbsSpeed * (float)Math.Cos(StartMovementAngle),
+                                                            -StartAbsSpeed * (float)Math.Sin(StartMovementAngle));
 
                     FireList[ObjectCounter].Start(CenterPosition, StartMovementSpeed, RotationSpeedValue, StartDiameter, DiameterDecrease, IsPlasmaFire, SpriteType);
 
@@ -267,8 +267,8 @@ namespace HumanInvasion_Particles
 
             // Origin is the sprite centre, so with rotation the destination X and Y act as the
             // puff's centre, not its corner.
-            DrawingOrigin.X = (float)DrawingSourceRectangle.Width / 2F;
-            DrawingOrigin.Y = (float)DrawingSourceRectangle.Height / 2F;
+            DrawingOrigin.X = DrawingSourceRectangle.Width / 2F;
+            DrawingOrigin.Y = DrawingSourceRectangle.Height / 2F;
 
             DrawingDestinationRectangle.X = (int)FireList[CurrentFireIndex].CurrentCenterPosition.X;
             DrawingDestinationRectangle.Y = (int)FireList[CurrentFireIndex].CurrentCenterPosition.Y;

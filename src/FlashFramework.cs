@@ -209,8 +209,8 @@ namespace HumanInvasion_Particles
 
                 // Origin at the bottom centre of the sprite, so the flash extends outward from
                 // FlashOrigin instead of being centred on it.
-                DrawingOrigin.X = (float)DrawingSourceRectangle.Width / 2F;
-                DrawingOrigin.Y = (float)DrawingSourceRectangle.Height;
+                DrawingOrigin.X = DrawingSourceRectangle.Width / 2F;
+                DrawingOrigin.Y = DrawingSourceRectangle.Height;
 
                 DrawingDestinationRectangle.X = (int)CurrentFlash.FlashOrigin.X;
                 DrawingDestinationRectangle.Y = (int)CurrentFlash.FlashOrigin.Y;
@@ -234,7 +234,7 @@ namespace HumanInvasion_Particles
 
             // Intensity must stay within 0 to 255 to map cleanly onto alpha; the byte cast does
             // not clamp it.
-            DrawingColor.A = (byte)Math.Round((double)CurrentFlash.CurrentIntensity);
+            DrawingColor.A = (byte)Math.Round(CurrentFlash.CurrentIntensity);
         }
     }
 }

@@ -170,32 +170,32 @@ namespace HumanInvasion_Particles
                         {
                             // The ratio sets the drawn width from the ship's height. A 120 x 60
                             // sprite gives 2.0, so a ship 72 high is drawn 144 wide.
-                            SpriteRatio = (float)Sprite1Dimensions.X / (float)Sprite1Dimensions.Y;
+                            SpriteRatio = (float)Sprite1Dimensions.X / Sprite1Dimensions.Y;
                             break;
                         }
                     case 2:
                         {
-                            SpriteRatio = (float)Sprite2Dimensions.X / (float)Sprite2Dimensions.Y;
+                            SpriteRatio = (float)Sprite2Dimensions.X / Sprite2Dimensions.Y;
                             break;
                         }
                     case 3:
                         {
-                            SpriteRatio = (float)Sprite3Dimensions.X / (float)Sprite3Dimensions.Y;
+                            SpriteRatio = (float)Sprite3Dimensions.X / Sprite3Dimensions.Y;
                             break;
                         }
                     case 4:
                         {
-                            SpriteRatio = (float)Sprite4Dimensions.X / (float)Sprite4Dimensions.Y;
+                            SpriteRatio = (float)Sprite4Dimensions.X / Sprite4Dimensions.Y;
                             break;
                         }
                     case 5:
                         {
-                            SpriteRatio = (float)Sprite5Dimensions.X / (float)Sprite5Dimensions.Y;
+                            SpriteRatio = (float)Sprite5Dimensions.X / Sprite5Dimensions.Y;
                             break;
                         }
                     case 6:
                         {
-                            SpriteRatio = (float)Sprite6Dimensions.X / (float)Sprite6Dimensions.Y;
+                            SpriteRatio = (float)Sprite6Dimensions.X / Sprite6Dimensions.Y;
                             break;
                         }
                 }

@@ -29,7 +29,7 @@ namespace HumanInvasion_Particles
             this.CurrentDiameter = CurrentDiameter;
 
             // Negative Y because screen Y points down, so positive angles move upward.
-            this.CurrentSpeed = new Vector2((float)(AbsSpeed * Math.Cos((double)RealAngle)), -(float)(AbsSpeed * Math.Sin((double)RealAngle)));
+            this.CurrentSpeed = new Vector2((float)(AbsSpeed * Math.Cos(RealAngle)), -(float)(AbsSpeed * Math.Sin(RealAngle)));
         }
 
         public void Update()

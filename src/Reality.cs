@@ -303,7 +303,7 @@ namespace HumanInvasion_Particles {
         public void StartPlasmaShootFlash(Vector2 FlashOrigin, float FlashAngle) {
             float FlashDiameter = Reality.PlasmaShootFlashPercentageY * ScreenSafeZone.Height;
 
-            Flashes.AddFlash(FlashOrigin, FlashDiameter, FlashAngle, (byte)6);
+            Flashes.AddFlash(FlashOrigin, FlashDiameter, FlashAngle, 6);
         }
 
         public void StartBulletImpactFlash(Vector2 FlashOrigin) {
@@ -386,7 +386,7 @@ namespace HumanInvasion_Particles {
             //light, inner fire of explosion only
             for (int Counter = 1; Counter <= 10; Counter++) {
                 Fires.AddNonDirectedFire(Center,
-                    (float)(ExplosionFuelFirePercentageD * Diameter),
+                    ExplosionFuelFirePercentageD * Diameter,
                     (float)(RandomObject.NextDouble() * ExplosionFireSpeedPercentageD * Diameter),
                     2,
                     false, (byte)(1 + RandomObject.Next(2)));
@@ -396,7 +396,7 @@ namespace HumanInvasion_Particles {
             //to stable screen for a while at 60 fps, 10 minutes of play)
             for (int Counter = 1; Counter <= 17; Counter++) {
                 Smokes.AddNonDirectedSmoke(Center,
-                    (float)(0.3f * Diameter),
+                    0.3f * Diameter,
                     (float)((0.6 + RandomObject.NextDouble() / 3) * ExplosionSmokeSpeedPercentageD * Diameter),
                     ExplosiveSmokeDiameterIncrease, false, (byte)(1 + RandomObject.Next(2)));
             }
@@ -436,7 +436,7 @@ namespace HumanInvasion_Particles {
             //continue light, inner fire of explosion only
             for (int Counter = 1; Counter <= 10; Counter++) {
                 Fires.AddNonDirectedFire(Center,
-                    (float)(ExplosionPlasmaFirePercentageD * Diameter),
+                    ExplosionPlasmaFirePercentageD * Diameter,
                     (float)((0.5 + RandomObject.NextDouble() / 2) * ExplosionPlasmaFireSpeedPercentageD * Diameter),
                     ExplosiveFireDiameterDecrease,
                     true, (byte)(1 + RandomObject.Next(2)));
@@ -445,7 +445,7 @@ namespace HumanInvasion_Particles {
             //continue major amount of smoke for realism
             for (int Counter = 1; Counter <= 18; Counter++) {
                 Smokes.AddNonDirectedSmoke(Center,
-                    (float)(Reality.ExplosionSmokePercentageD * Diameter),
+                    Reality.ExplosionSmokePercentageD * Diameter,
                     (float)(RandomObject.NextDouble() * ExplosionPlasmaSmokeSpeedPercentageD * Diameter),
                     ExplosiveSmokeDiameterIncrease,
                     true, (byte)(1 + RandomObject.Next(2)));

@@ -38,8 +38,8 @@ namespace HumanInvasion_Particles
 
             // Y is negated so angles follow screen coordinates with up as positive; an angle of 0
             // gives a speed of (8, 0).
-            this.CurrentSpeed = new Vector2((float)(AbsMovementSpeed * Math.Cos((double)CurrentRealAngle)),
-                                            (float)(-AbsMovementSpeed * Math.Sin((double)CurrentRealAngle)));
+            this.CurrentSpeed = new Vector2((float)(AbsMovementSpeed * Math.Cos(CurrentRealAngle)),
+                                            (float)(-AbsMovementSpeed * Math.Sin(CurrentRealAngle)));
             BackPropulsion = new Vector2();
         }
 
@@ -50,8 +50,8 @@ namespace HumanInvasion_Particles
             this.RealSizeY = RealSizeY;
             this.SpriteType = 1;
 
-            this.CurrentSpeed = new Vector2((float)(AbsMovementSpeed * Math.Cos((double)CurrentRealAngle)),
-                                            (float)(-AbsMovementSpeed * Math.Sin((double)CurrentRealAngle)));
+            this.CurrentSpeed = new Vector2((float)(AbsMovementSpeed * Math.Cos(CurrentRealAngle)),
+                                            (float)(-AbsMovementSpeed * Math.Sin(CurrentRealAngle)));
             BackPropulsion = new Vector2();
         }
 
@@ -59,8 +59,8 @@ namespace HumanInvasion_Particles
         {
             // Point half the body length behind the centre, opposite the heading; at angle 0 with
             // size 40 it lies 20 pixels to the left.
-            BackPropulsion.X = (float)(CurrentCenterPosition.X - (RealSizeY / 2F) * Math.Cos((double)CurrentRealAngle));
-            BackPropulsion.Y = (float)(CurrentCenterPosition.Y + (RealSizeY / 2F) * Math.Sin((double)CurrentRealAngle));
+            BackPropulsion.X = (float)(CurrentCenterPosition.X - (RealSizeY / 2F) * Math.Cos(CurrentRealAngle));
+            BackPropulsion.Y = (float)(CurrentCenterPosition.Y + (RealSizeY / 2F) * Math.Sin(CurrentRealAngle));
         }
 
         public void Update()

@@ -180,7 +180,7 @@ namespace HumanInvasion_Particles
             {
                 // Ratio is width over height, so a 20x60 sprite gives about 0.333.
                 case 1: SpriteRatio = (float)Sprite1Dimensions.X / Sprite1Dimensions.Y;break;
-                case 2: SpriteRatio =(float)Sprite2Dimensions.X / (float)Sprite2Dimensions.Y;break;
+                case 2: SpriteRatio =(float)Sprite2Dimensions.X / Sprite2Dimensions.Y;break;
             }
             // Setting drawing source rectangle
             DrawingSourceRectangle.X = 0;

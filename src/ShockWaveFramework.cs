@@ -135,7 +135,7 @@ namespace HumanInvasion_Particles
 
             // Intensity becomes the alpha byte and must stay within 0 to 255, because the byte
             // cast does not clamp.
-            DrawingColor.A = (byte)Math.Round((double)CurrentShockWave.CurrentIntensity);
+            DrawingColor.A = (byte)Math.Round(CurrentShockWave.CurrentIntensity);
         }
     }
 }

@@ -409,10 +409,10 @@ namespace HumanInvasion_Particles
 
 
             // rotation sprite center
-            DrawingOrigin.X = (float) DrawingSourceRectangle.Width / 2F;
+            DrawingOrigin.X = DrawingSourceRectangle.Width / 2F;
             // Rotating about the sprite centre makes the destination X/Y below act as the smoke's
             // centre, not its corner.
-            DrawingOrigin.Y = (float) DrawingSourceRectangle.Height / 2F;
+            DrawingOrigin.Y = DrawingSourceRectangle.Height / 2F;
 
 
             // drawing properties
@@ -448,7 +448,7 @@ namespace HumanInvasion_Particles
             // Alpha tracks intensity, which stays within 15..255 only if the start diameter is
             // positive and the diameter increase is not negative. A living smoke's alpha therefore
             // never drops below 15 before the smoke is removed.
-            DrawingColor.A = (byte) Math.Round((double) SmokeList[CurrentSmokeIndex].CurrentIntensity);
+            DrawingColor.A = (byte) Math.Round(SmokeList[CurrentSmokeIndex].CurrentIntensity);
         }
     }
 }

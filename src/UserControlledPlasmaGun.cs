@@ -484,7 +484,7 @@ namespace HumanInvasion_Particles
 
             /* Vehicle sprite properties */
             /* Ratio */
-            SpriteRatio = (float)SpriteDimensions.X / (float)SpriteDimensions.Y;
+            SpriteRatio = (float)SpriteDimensions.X / SpriteDimensions.Y;
 
             /* Origin in the middle of the sprite */
             DrawingOrigin.X = SpriteDimensions.X / 2.0f;
