@@ -5,8 +5,8 @@ using Xunit;
 namespace HumanInvasion_Particles.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on, on a game wired by Game1's own LoadContent and started by
-    /// GameControl.StartGame, called between frames.
+    /// The game's rules (wave end, input latches, shots, pickups, pools), on a game wired by
+    /// Game1's own LoadContent and started by GameControl.StartGame, called between frames.
     /// </summary>
     public class RuleTests
     {
